@@ -1,0 +1,51 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts the game from scene 0 as the example program does, with the scripts' shared values back
+/// at their first state, and steps it.
+/// </summary>
+public abstract class Game {
+
+	protected Game()
+	{
+		GasCounter.counter = 0;
+		MouseLook.speedx = MouseLook.speedy = 10;
+		CamerSettings.setting = 0;
+		Music.volume = Music.volumeSet = 1;
+		typeof(Kong).GetField("USER_NAME", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, "Guest");
+		Random.seed = 1;
+		Scenes.Register();
+		Engine.Start();
+	}
+
+	protected static void Run(int frames, params string[] keys)
+	{
+		Input.keys = keys;
+		for (int i = 0; i < frames; i++)
+		{
+			Engine.Step();
+		}
+	}
+
+	protected static void Click(string text)
+	{
+		GUI.clicks.Add(text);
+		Run(1);
+	}
+
+	protected static void Play()
+	{
+		Run(151);
+		Click("PLAY");
+		Run(1);
+	}
+
+	protected static bool Logged(string line) { return Debug.log.Contains(line); }
+	protected static bool Shows(string line) { return GUI.lines.Contains(line); }
+	protected static T One<T>() where T : Object { return Object.FindObjectsOfType<T>().Single(); }
+}
