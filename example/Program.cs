@@ -44,7 +44,7 @@ public static class Program {
 			GameObject cam = GameObject.FindGameObjectWithTag("MainCamera");
 			Show(ref scene, Application.loadedLevelName, "scene: ");
 			Show(ref gui, string.Join("\n", GUI.lines.Select(l => "  | " + l.Replace("\n", "\n  | "))), "screen:\n");
-			Show(ref camera, cam ? cam.transform.position.ToString() : "none", "camera: ");
+			Show(ref camera, cam ? cam.transform.position + " facing " + cam.transform.eulerAngles : "none", "camera: ");
 		}
 		while ((line = Console.ReadLine()) != null);
 	}

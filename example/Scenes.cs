@@ -34,6 +34,13 @@ public static class Scenes {
 		return g;
 	}
 
+	static GameObject Block(string name, float x, float y, float z, float sx, float sy, float sz, GameObject parent = null)
+	{
+		GameObject g = Make(name, x, y, z, parent);
+		g.AddComponent<Collider>().size = new Vector3(sx, sy, sz);
+		return g;
+	}
+
 	static void Logo()
 	{
 		Make("Logo", 0, 0, 0).AddComponent<LogoScreen>();
@@ -51,8 +58,57 @@ public static class Scenes {
 		Make("MenuPopup", 0, 0, 0).AddComponent<MenuPopup>();
 	}
 
+	// The player stands at the origin facing +Z on ground that ends in a 12 m drop at x = -12.
+	// Player and camera are on layer 8; ground, walls and what can be used on layer 0.
 	static void Start()
 	{
+		Block("Ground", 9, -0.5f, 10, 42, 1, 60);
+		Block("Pit", -26, -12.5f, 10, 28, 1, 60);
+		Block("Low ceiling", 0, 1.3f, -3, 2, 0.2f, 2);
+		GameObject player = Make("Player", 0, 0.1f, 0, null, "Player");
+		player.layer = 8;
+		CharacterController body = player.AddComponent<CharacterController>();
+		body.height = 1.55f;
+		body.radius = 0.3f;
+		body.center = new Vector3(0, 0.775f, 0);
+		player.AddComponent<PlayerMove>().step = new AudioClip("step");
+		player.AddComponent<MouseLook>().toggleDir = false;
+		player.AddComponent<AudioSource>();
+		GameObject cam = Make("Camera", 0, 1.3f, 0, player, "MainCamera");
+		cam.layer = 8;
+		player.AddComponent<Die>().cam = cam;
+		Make("Body", 0, 0.8f, 0, player);
+		cam.AddComponent<MouseLook>();
+		Use use = cam.AddComponent<Use>();
+		use.crosshair = new Texture2D("crosshair");
+		use.tex = new RenderTexture("view");
+		use.texts.Add(new Texture("dead"));
+		use.texts.Add(new Texture("dead again"));
+		use.skin = new GUISkin("skin");
+		use.mask = 1;
+		use.on = true;
+		cam.AddComponent<DeadSwitch>().enabled = false;
+		cam.AddComponent<Rigidbody>().isKinematic = true;
+		cam.AddComponent<Collider>().enabled = false;
+		CamerSettings quality = cam.AddComponent<CamerSettings>();
+		foreach (string q in new[] { "high", "medium", "low" })
+		{
+			quality.cameras.Add(Make("Camera " + q, 0, 1.3f, 0, cam));
+		}
+		GameObject ambience = Make("Ambience", 0, 0, 0);
+		ambience.AddComponent<AudioSource>();
+		ambience.AddComponent<AmbiSound>();
+		Make("Screen", 0, 0, 0).AddComponent<ScreenGUI>().tex = new RenderTexture("grain");
+		Make("Fan", 0, 4, 5).AddComponent<Rotater>();
+		GameObject monitor = Block("Monitor", -3, 1.3f, 1.2f, 1, 1, 0.2f);
+		monitor.AddComponent<Renderer>();
+		CCcamera feeds = monitor.AddComponent<CCcamera>();
+		feeds.objectName = "Monitor";
+		for (int i = 1; i <= 3; i++)
+		{
+			feeds.image.Add(new RenderTexture("feed " + i));
+			feeds.cams.Add(Make("Feed camera " + i, i * 10, 5, 30));
+		}
 	}
 
 	static void Win()
