@@ -58,15 +58,41 @@ public static class Scenes {
 		Make("MenuPopup", 0, 0, 0).AddComponent<MenuPopup>();
 	}
 
-	// The player stands at the origin facing +Z on ground that ends in a 12 m drop at x = -12.
+	// The player starts at the door, at the origin facing +Z, on ground that ends in a 12 m drop at
+	// x = -12. Can points stand at eye height every 2 m to the right, the car's spawns to the left.
 	// Player and camera are on layer 8; ground, walls and what can be used on layer 0.
 	static void Start()
 	{
+		GameObject can = Block("Gas Can", 0, 0, 0, 0.3f, 0.5f, 0.3f);
+		can.SetActive(false);
+		GasCan gas = can.AddComponent<GasCan>();
+		gas.objectName = "Gas Can";
+		gas.pk = new AudioClip("pick up");
+		Make("Gas spawn", 0, 0, 0).AddComponent<GasSpawn>().can = can;
+		for (int i = 1; i <= 10; i++)
+		{
+			Make("Can point", i * 2, 1.3f, 1.2f, null, "Can");
+		}
+		for (int i = 0; i < 8; i++)
+		{
+			GameObject layer = Make("Music layer " + i, 0, 0, 0);
+			layer.AddComponent<AudioSource>().enabled = false;
+			layer.AddComponent<GasCounter>().which = i;
+		}
+		GameObject car = Block("Car", 0, 0, 0, 2, 1.6f, 3);
+		car.GetComponent<Collider>().center = new Vector3(0, 0.8f, 0);
+		car.AddComponent<Car>();
+		PlayerTele tele = Make("Player tele", 0, 0, 0).AddComponent<PlayerTele>();
+		tele.car = car;
+		tele.door = Make("Door", 0, 0.1f, 0);
+		tele.spawns.Add(Make("Car spawn", -6, 0, 2.5f));
+		tele.spawns.Add(Make("Car spawn", -9, 0, 2.5f));
 		Block("Ground", 9, -0.5f, 10, 42, 1, 60);
 		Block("Pit", -26, -12.5f, 10, 28, 1, 60);
 		Block("Low ceiling", 0, 1.3f, -3, 2, 0.2f, 2);
-		GameObject player = Make("Player", 0, 0.1f, 0, null, "Player");
+		GameObject player = Make("Player", 0, 20, -20, null, "Player");
 		player.layer = 8;
+		tele.player = player;
 		CharacterController body = player.AddComponent<CharacterController>();
 		body.height = 1.55f;
 		body.radius = 0.3f;
@@ -113,5 +139,6 @@ public static class Scenes {
 
 	static void Win()
 	{
+		Make("Escaped", 0, 0, 0).AddComponent<LogoScreen>().scenes = "Manu";
 	}
 }

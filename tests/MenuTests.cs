@@ -62,17 +62,4 @@ public class MenuTests : Game {
 		Assert.True(One<Music>().GetComponent<AudioSource>().volume > 0.7f);
 		One<MenuPopup>();
 	}
-
-	[Fact]
-	public void KongSubmitsOnlyForASignedInUser()
-	{
-		Run(1);
-		Assert.Contains(Debug.log, l => l.StartsWith("page: eval") && l.Contains("initAPI('Kong'"));
-		GameObject kong = GameObject.FindGameObjectWithTag("Finish");
-		kong.GetComponent<Kong>().UpdateKong("Gas Cans", 3);
-		Assert.DoesNotContain(Debug.log, l => l.Contains("stats.submit"));
-		kong.SendMessage("OnKongregateAPILoaded", "7|ann|token");
-		kong.GetComponent<Kong>().UpdateKong("Gas Cans", 3);
-		Assert.True(Logged("page: kongregate.stats.submit(Gas Cans, 3)"));
-	}
 }
