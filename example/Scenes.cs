@@ -41,6 +41,27 @@ public static class Scenes {
 		return g;
 	}
 
+	static GameObject Effect(string name, float timer)
+	{
+		GameObject g = Make(name, 0, 0, 0);
+		g.AddComponent<Destroy>().timer = timer;
+		g.SetActive(false);
+		return g;
+	}
+
+	static void Door(string name, float x, float z, float sx, float sz, bool lockable)
+	{
+		GameObject g = Block(name, x, 1, z, sx, 2, sz);
+		g.AddComponent<AudioSource>();
+		g.AddComponent<NavMeshObstacle>();
+		Door door = g.AddComponent<Door>();
+		door.objectName = name;
+		door.speed = 300;
+		door.lockable = lockable;
+		door.creak = new AudioClip("creak");
+		door.creak1 = new AudioClip("creak shut");
+	}
+
 	static void Logo()
 	{
 		Make("Logo", 0, 0, 0).AddComponent<LogoScreen>();
@@ -60,7 +81,8 @@ public static class Scenes {
 
 	// The player starts at the door, at the origin facing +Z, on ground that ends in a 12 m drop at
 	// x = -12. Can points stand at eye height every 2 m to the right, the car's spawns to the left.
-	// Player and camera are on layer 8; ground, walls and what can be used on layer 0.
+	// The sniper's nests lie 12 m ahead beyond a fence from x = 4 to 30, a door between two of them.
+	// Player and camera are on layer 8, the sniper on 9; ground, walls and what can be used on 0.
 	static void Start()
 	{
 		GameObject can = Block("Gas Can", 0, 0, 0, 0.3f, 0.5f, 0.3f);
@@ -126,6 +148,39 @@ public static class Scenes {
 		ambience.AddComponent<AmbiSound>();
 		Make("Screen", 0, 0, 0).AddComponent<ScreenGUI>().tex = new RenderTexture("grain");
 		Make("Fan", 0, 4, 5).AddComponent<Rotater>();
+		Block("Fence", 17, 1.5f, 6, 26, 3, 0.4f);
+		foreach (float x in new[] { 0f, 10f, -8f })
+		{
+			Make("Nest", x, 0, 12, null, "Nest");
+		}
+		Door("Shed door", -1.8f, 1.5f, 1, 0.2f, false);
+		Door("Yard door", 5, 12, 0.2f, 1.2f, false);
+		Door("Cellar door", 3, -4, 1, 0.2f, true);
+		GameObject sniper = Block("Sniper", 0, 0, 0, 0.6f, 1.8f, 0.6f);
+		sniper.GetComponent<Collider>().center = new Vector3(0, 0.9f, 0);
+		sniper.tag = "Sniper";
+		sniper.layer = 9;
+		sniper.SetActive(false);
+		sniper.AddComponent<NavMeshAgent>().speed = 5.5f;
+		sniper.AddComponent<Animator>();
+		Sniper hunter = sniper.AddComponent<Sniper>();
+		hunter.steper = sniper.AddComponent<AudioSource>();
+		hunter.step = new AudioClip("sniper step");
+		hunter.mask = 1 | 1 << 8;
+		hunter.rifle = Make("Rifle", 0, 1.5f, 0.3f, sniper);
+		hunter.rifle.AddComponent<AudioSource>();
+		Gun gun = hunter.rifle.AddComponent<Gun>();
+		gun.barrel = Make("Barrel", 0, 1.5f, 1.3f, hunter.rifle);
+		gun.mask = 1 | 1 << 8;
+		gun.dist = 300;
+		gun.shootSound = new AudioClip("shot");
+		gun.fire = Effect("Flash", 0.1f);
+		gun.smoke = Effect("Smoke", 2);
+		gun.dust = Effect("Dust", 5);
+		gun.tracer = Make("Tracer", 0, 0, 0);
+		gun.tracer.AddComponent<Tracer>();
+		gun.tracer.SetActive(false);
+		Make("Sniper spawn", 0, 0, 20).AddComponent<SpawnSniper>().snipes = sniper;
 		GameObject monitor = Block("Monitor", -3, 1.3f, 1.2f, 1, 1, 0.2f);
 		monitor.AddComponent<Renderer>();
 		CCcamera feeds = monitor.AddComponent<CCcamera>();

@@ -15,6 +15,12 @@ public class Collider : Component {
 	internal Vector3 Min { get { return transform.position + transform.rotation * center - Size * 0.5f; } }
 	internal Vector3 Max { get { return Min + Size; } }
 	internal bool Solid { get { return enabled && gameObject.activeInHierarchy; } }
+
+	internal bool Contains(Vector3 p)
+	{
+		Vector3 min = Min, max = Max;
+		return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
+	}
 }
 
 public class CharacterController : Collider {
@@ -80,10 +86,9 @@ public static class Physics {
 				Vector3 min = col.Min, max = col.Max;
 				float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
 				int axis = 0;
-				bool inside = true;
+				bool inside = col.Contains(origin);
 				for (int i = 0; i < 3; i++)
 				{
-					inside &= origin[i] >= min[i] && origin[i] <= max[i];
 					if (Math.Abs(d[i]) < 1e-9f)
 					{
 						exit = origin[i] < min[i] || origin[i] > max[i] ? -1 : exit;
@@ -130,7 +135,8 @@ public class Rigidbody : Component {
 	}
 }
 
-// Walks its object straight to destination at speed, stopping exactly on it.
+// Walks its object straight to destination at speed, facing the way it goes and stopping exactly on
+// it; it waits before the collider of an enabled obstacle.
 public class NavMeshAgent : Behaviour {
 
 	public float speed = 3.5f;
@@ -140,14 +146,26 @@ public class NavMeshAgent : Behaviour {
 	internal void Step()
 	{
 		Vector3 from = transform.position, to = destination - from;
-		float step = speed * Time.deltaTime;
-		if (!enabled || !gameObject.activeInHierarchy || step <= 0)
+		Vector3 next = to.magnitude <= speed * Time.deltaTime ? destination : from + to.normalized * speed * Time.deltaTime;
+		velocity = Vector3.zero;
+		if (!enabled || !gameObject.activeInHierarchy || Time.deltaTime <= 0)
 		{
-			velocity = Vector3.zero;
 			return;
 		}
-		transform.position = to.magnitude <= step ? destination : from + to.normalized * step;
-		velocity = (transform.position - from) / Time.deltaTime;
+		foreach (NavMeshObstacle o in FindObjectsOfType<NavMeshObstacle>())
+		{
+			Collider c = o.GetComponent<Collider>();
+			if (o.enabled && c != null && c.Contains(next) && !c.Contains(from))
+			{
+				return;
+			}
+		}
+		if (to.x != 0 || to.z != 0)
+		{
+			transform.rotation = Quaternion.LookRotation(new Vector3(to.x, 0, to.z));
+		}
+		transform.position = next;
+		velocity = (next - from) / Time.deltaTime;
 	}
 }
 

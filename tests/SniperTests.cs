@@ -1,0 +1,210 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SniperTests : Game {
+
+	// Inside the fence no nest can see the player.
+	static readonly Vector3 Hidden = new Vector3(25, 0, 6);
+
+	public SniperTests()
+	{
+		Play();
+	}
+
+	static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
+	static GameObject Hunter { get { return GameObject.FindGameObjectWithTag("Sniper"); } }
+	static Door ShedDoor { get { return Object.FindObjectsOfType<Door>().First(d => d.objectName == "Shed door"); } }
+
+	// The first can brings the sniper at once; it starts at a nest in the next frame.
+	static Vector3 Spawn(Vector3 player)
+	{
+		Player.transform.position = player;
+		GasCounter.counter = 1;
+		Run(2);
+		return Hunter.transform.position;
+	}
+
+	static int FramesUntil(System.Func<bool> done, int most)
+	{
+		int frames = 0;
+		while (!done() && frames < most)
+		{
+			Run(1);
+			frames++;
+		}
+		return frames;
+	}
+
+	[Fact]
+	public void TheSniperArrivesBetween45And64Seconds()
+	{
+		Player.transform.position = Hidden;
+		Run(45 * 50 - 10);
+		Assert.Null(Hunter);
+		Run(20 * 50);
+		Assert.NotNull(Hunter);
+	}
+
+	[Fact]
+	public void TheFirstCanBringsTheSniperAtOnceToANest()
+	{
+		Vector3 start = Spawn(Hidden);
+		Assert.Contains(start, GameObject.FindGameObjectsWithTag("Nest").Select(n => n.transform.position));
+	}
+
+	[Fact]
+	public void ItMovesBetweenNestsOnTheScheduleOfTheCount()
+	{
+		Vector3 start = Spawn(Hidden);
+		Run(37 * 50);
+		Assert.Equal(start, Hunter.transform.position);
+		Assert.Empty(Hunter.GetComponentInChildren<Gun>().GetComponent<AudioSource>().played);
+		int moved = FramesUntil(() => Hunter.transform.position != start, 130 * 50);
+		Assert.True(moved < 130 * 50);
+	}
+
+	[Fact]
+	public void SeeingThePlayerItTurnsAimsTightensAndFiresThenChasesFiveSeconds()
+	{
+		Vector3 start = Spawn(Hidden);
+		Player.transform.position = start + new Vector3(0, 0, -4);
+		Run(10);
+		Assert.True(Vector3.Angle(Hunter.transform.forward, new Vector3(0, 0, -1)) < 5);
+		Gun gun = Hunter.GetComponentInChildren<Gun>();
+		Assert.True(Vector3.Angle(gun.transform.forward, Camera() - gun.transform.position) < 1);
+		Assert.True(gun.inac < 3);
+		Assert.Equal(2.5f, Hunter.GetComponent<NavMeshAgent>().speed);
+		Player.transform.position = Hidden;
+		Run(4 * 50);
+		Assert.Equal(2.5f, Hunter.GetComponent<NavMeshAgent>().speed);
+		Assert.True(Vector3.Distance(Hunter.transform.position, Hidden) < Vector3.Distance(start, Hidden) - 5);
+		Run(60);
+		Assert.Equal(5.5f, Hunter.GetComponent<NavMeshAgent>().speed);
+	}
+
+	static Vector3 Camera() { return GameObject.FindGameObjectWithTag("MainCamera").transform.position; }
+
+	static Destroy[] Effects(string name)
+	{
+		return Object.FindObjectsOfType<Destroy>().Where(d => d.gameObject.name == name).ToArray();
+	}
+
+	[Fact]
+	public void TheRifleFiresSoonerWhenCloseAndAHitKillsAndPushesTheCamera()
+	{
+		Vector3 start = Spawn(Hidden);
+		Player.transform.position = start + new Vector3(0, 0, -4);
+		Gun gun = Hunter.GetComponentInChildren<Gun>();
+		AudioSource rifle = gun.GetComponent<AudioSource>();
+		Assert.InRange(FramesUntil(() => rifle.played.Count > 0, 100), 20, 26);
+		Assert.InRange(rifle.pitch, 0.98f, 1.02f);
+		Assert.Equal(gun.transform, Effects("Flash").Single().transform.parent);
+		Assert.Single(Effects("Smoke"));
+		FramesUntil(() => Player == null, 1000);
+		Assert.Equal("Dead", Debug.log.Last());
+		Run(2);
+		Rigidbody cam = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Rigidbody>();
+		Assert.True(new Vector3(cam.velocity.x, 0, cam.velocity.z).magnitude > 5);
+	}
+
+	[Fact]
+	public void AMissDrawsTheTracerToItsFullLengthAndEffectsGoOnTheirTimers()
+	{
+		Vector3 start = Spawn(Hidden);
+		Player.transform.position = start + new Vector3(0, 0, -4);
+		Gun gun = Hunter.GetComponentInChildren<Gun>();
+		gun.dist = 1;
+		FramesUntil(() => gun.GetComponent<AudioSource>().played.Count > 0, 100);
+		Assert.Equal("end", Debug.log.Last());
+		Tracer tracer = Object.FindObjectsOfType<Tracer>().Single();
+		Assert.Equal(gun.barrel.transform.position + gun.barrel.transform.forward, tracer.end);
+		Assert.Empty(Effects("Dust"));
+		Run(4);
+		Assert.Single(Effects("Flash"));
+		Run(2);
+		Assert.Empty(Effects("Flash"));
+		Assert.True(tracer != null);
+		Run(1);
+		Assert.True(tracer == null);
+		Destroy smoke = Effects("Smoke").Single();
+		Run(2 * 50 - 7);
+		Assert.True(smoke != null);
+		Run(1);
+		Assert.True(smoke == null);
+	}
+
+	[Fact]
+	public void AShotThatHitsAWallLeavesDustWhereTheTracerEnds()
+	{
+		Vector3 start = Spawn(Hidden);
+		Player.transform.position = start + new Vector3((5 - start.x) * 0.8f, 0, 0);
+		Hunter.GetComponentInChildren<Gun>().mask = 1;
+		Assert.True(FramesUntil(() => Effects("Dust").Length > 0, 500) < 500);
+		Destroy dust = Effects("Dust").Single();
+		Assert.Equal("Yard door", dust.transform.parent.gameObject.name);
+		Assert.Contains(Object.FindObjectsOfType<Tracer>(), t => t.end == dust.transform.position);
+	}
+
+	[Fact]
+	public void ItOpensADoorInItsWayWithFootstepsAndARunningAnimation()
+	{
+		Vector3 start = Spawn(Hidden);
+		Door yard = Object.FindObjectsOfType<Door>().First(d => d.objectName == "Yard door");
+		Hunter.transform.position = new Vector3(start.x < 5 ? 10 : 0, 0, 12);
+		Run(5);
+		Assert.Equal(2, Hunter.GetComponent<Animator>().GetInteger("State"));
+		Assert.True(FramesUntil(() => Hunter.transform.position == start, 300) < 300);
+		Assert.NotEqual(0, yard.angle);
+		Assert.Contains(Hunter.GetComponent<AudioSource>().played, c => c.name == "sniper step");
+		Run(2);
+		Assert.Equal(0, Hunter.GetComponent<Animator>().GetInteger("State"));
+	}
+
+	[Fact]
+	public void EAlsoSwingsADoorOpenAndShutWithACreakAndItsColliderOffMidSwing()
+	{
+		Player.transform.position = new Vector3(-1.8f, 0, 0);
+		Run(1, "e");
+		Assert.True(Shows("Shed door (Press E)"));
+		Door door = ShedDoor;
+		Run(5);
+		Assert.False(door.GetComponent<Collider>().enabled || door.GetComponent<NavMeshObstacle>().enabled);
+		Run(20);
+		Assert.True(door.GetComponent<Collider>().enabled && door.GetComponent<NavMeshObstacle>().enabled);
+		Assert.InRange(door.angle, 90, 96);
+		Run(1, "e");
+		Run(25);
+		Assert.InRange(door.angle, -6, 0);
+		Assert.Equal(new[] { "creak", "creak shut" }, door.GetComponent<AudioSource>().played.Select(c => c.name));
+		Assert.InRange(door.GetComponent<AudioSource>().pitch, 0.95f, 1.01f);
+	}
+
+	[Fact]
+	public void ALockableDoorKeepsItsScriptAboutTwoTimesInTen()
+	{
+		ShedDoor.lockable = true;
+		for (int i = 0; i < 200; i++)
+		{
+			Object.Instantiate(ShedDoor.gameObject, new Vector3(i, 1, -10), Quaternion.identity);
+		}
+		Run(1);
+		Assert.InRange(Object.FindObjectsOfType<Door>().Length, 20, 70);
+	}
+
+	[Fact]
+	public void UsingADoorTwoToFifteenFromTheSniperSendsItToTheNestNearestThePlayer()
+	{
+		Spawn(Hidden);
+		Run(60);
+		Sniper sniper = Hunter.GetComponent<Sniper>();
+		foreach (float away in new[] { 1.5f, 16f, 8f })
+		{
+			Hunter.transform.position = ShedDoor.transform.position + new Vector3(away, 0, 0);
+			ShedDoor.Action();
+			Assert.Equal(away == 8, sniper.gotoplay && sniper.checker);
+		}
+		Run(60);
+		Assert.Equal(new Vector3(10, 0, 12), Hunter.GetComponent<NavMeshAgent>().destination);
+	}
+}
