@@ -82,7 +82,8 @@ public static class Scenes {
 	// The player starts at the door, at the origin facing +Z, on ground that ends in a 12 m drop at
 	// x = -12. Can points stand at eye height every 2 m to the right, the car's spawns to the left.
 	// The sniper's nests lie 12 m ahead beyond a fence from x = 4 to 30, a door between two of them.
-	// Player and camera are on layer 8, the sniper on 9; ground, walls and what can be used on 0.
+	// Crows land within 10 m of the origin. Player and camera are on layer 8, the sniper on 9, crows on
+	// 11; ground, walls and what can be used on 0.
 	static void Start()
 	{
 		GameObject can = Block("Gas Can", 0, 0, 0, 0.3f, 0.5f, 0.3f);
@@ -148,7 +149,7 @@ public static class Scenes {
 		ambience.AddComponent<AmbiSound>();
 		Make("Screen", 0, 0, 0).AddComponent<ScreenGUI>().tex = new RenderTexture("grain");
 		Make("Fan", 0, 4, 5).AddComponent<Rotater>();
-		Block("Fence", 17, 1.5f, 6, 26, 3, 0.4f);
+		Block("Fence", 17, 1.5f, 6, 26, 3, 1);
 		foreach (float x in new[] { 0f, 10f, -8f })
 		{
 			Make("Nest", x, 0, 12, null, "Nest");
@@ -181,6 +182,23 @@ public static class Scenes {
 		gun.tracer.AddComponent<Tracer>();
 		gun.tracer.SetActive(false);
 		Make("Sniper spawn", 0, 0, 20).AddComponent<SpawnSniper>().snipes = sniper;
+		GameObject crow = Block("Crow", 0, 0, 0, 0.3f, 0.3f, 0.3f);
+		crow.tag = "Crow";
+		crow.layer = 11;
+		crow.SetActive(false);
+		crow.AddComponent<AudioSource>();
+		Crow bird = crow.AddComponent<Crow>();
+		bird.mask = 1 | 1 << 8 | 1 << 9;
+		foreach (string call in new[] { "caw", "caw caw", "cry" })
+		{
+			bird.kra.Add(new AudioClip(call));
+		}
+		Make("Crow body", 0, 0, 0, crow).AddComponent<Animator>();
+		CrowSpawn flock = Make("Crow spawn", 0, 0, 0).AddComponent<CrowSpawn>();
+		flock.objs = crow;
+		flock.maxcount = 6;
+		flock.maxrange = 10;
+		flock.mask = 1;
 		GameObject monitor = Block("Monitor", -3, 1.3f, 1.2f, 1, 1, 0.2f);
 		monitor.AddComponent<Renderer>();
 		CCcamera feeds = monitor.AddComponent<CCcamera>();

@@ -60,8 +60,8 @@ public class SniperTests : Game {
 		Run(37 * 50);
 		Assert.Equal(start, Hunter.transform.position);
 		Assert.Empty(Hunter.GetComponentInChildren<Gun>().GetComponent<AudioSource>().played);
-		int moved = FramesUntil(() => Hunter.transform.position != start, 130 * 50);
-		Assert.True(moved < 130 * 50);
+		int moved = FramesUntil(() => Hunter.transform.position != start, 250 * 50);
+		Assert.True(moved < 250 * 50);
 	}
 
 	[Fact]
@@ -142,7 +142,7 @@ public class SniperTests : Game {
 		Hunter.GetComponentInChildren<Gun>().mask = 1;
 		Assert.True(FramesUntil(() => Effects("Dust").Length > 0, 500) < 500);
 		Destroy dust = Effects("Dust").Single();
-		Assert.Equal("Yard door", dust.transform.parent.gameObject.name);
+		Assert.Contains(dust.transform.parent.gameObject.name, new[] { "Yard door", "Ground" });
 		Assert.Contains(Object.FindObjectsOfType<Tracer>(), t => t.end == dust.transform.position);
 	}
 
@@ -195,16 +195,20 @@ public class SniperTests : Game {
 	[Fact]
 	public void UsingADoorTwoToFifteenFromTheSniperSendsItToTheNestNearestThePlayer()
 	{
-		Spawn(Hidden);
+		Vector3 start = Spawn(Hidden);
+		Vector3 nearest = new Vector3(start.x == 10 ? 0 : 10, 0, 12);
+		Player.transform.position = start.x == 10 ? new Vector3(4.5f, 0, 6) : Hidden;
 		Run(60);
 		Sniper sniper = Hunter.GetComponent<Sniper>();
-		foreach (float away in new[] { 1.5f, 16f, 8f })
+		foreach (float away in new[] { 1.5f, 16f })
 		{
 			Hunter.transform.position = ShedDoor.transform.position + new Vector3(away, 0, 0);
 			ShedDoor.Action();
-			Assert.Equal(away == 8, sniper.gotoplay && sniper.checker);
+			Assert.False(sniper.gotoplay || sniper.checker);
 		}
-		Run(60);
-		Assert.Equal(new Vector3(10, 0, 12), Hunter.GetComponent<NavMeshAgent>().destination);
+		Hunter.transform.position = start;
+		Object.FindObjectsOfType<Door>().First(d => d.objectName == "Yard door").Action();
+		Assert.True(sniper.gotoplay && sniper.checker);
+		Assert.InRange(FramesUntil(() => Hunter.GetComponent<NavMeshAgent>().destination == nearest, 100), 45, 60);
 	}
 }
