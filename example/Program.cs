@@ -20,7 +20,7 @@ public static class Program {
 		do
 		{
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			int frames;
+			int frames = 1, n;
 			if (words.Length > 0 && words[0] == "click")
 			{
 				GUI.clicks.Add(line.Substring(6).Trim());
@@ -31,9 +31,12 @@ public static class Program {
 				GUI.slides[int.Parse(words[1])] = float.Parse(words[2]);
 				continue;
 			}
-			Input.keys = words.Where(w => !int.TryParse(w, out frames));
-			frames = words.Select(w => int.TryParse(w, out frames) ? frames : 0).LastOrDefault(n => n > 0);
-			for (int i = 0; i < Math.Max(frames, 1) && line.Length > 0; i++)
+			Input.keys = words.Where(w => !int.TryParse(w, out n));
+			foreach (string w in words.Where(w => int.TryParse(w, out n)))
+			{
+				frames = int.Parse(w);
+			}
+			for (int i = 0; i < frames && line.Length > 0; i++)
 			{
 				Engine.Step();
 			}

@@ -102,7 +102,7 @@ public static class Screen {
 	public static int height { get { return 768; } }
 }
 
-public enum CursorLockMode { None, Locked, Confined }
+public enum CursorLockMode { None, Locked }
 
 public static class Cursor {
 
@@ -154,10 +154,14 @@ public static class Engine {
 		Load(scenes[0].Key);
 	}
 
-	static IEnumerable<MonoBehaviour> Behaviours(bool started)
+	internal static IEnumerable<T> All<T>()
 	{
-		return objects.ToArray().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToArray()).OfType<MonoBehaviour>()
-			.Where(b => !b.destroyed && b.gameObject.activeInHierarchy && (!started || b.enabled && b.started));
+		return objects.ToArray().SelectMany(g => g.components.ToArray()).OfType<T>();
+	}
+
+	static IEnumerable<MonoBehaviour> Behaviours()
+	{
+		return All<MonoBehaviour>().Where(b => !b.destroyed && b.gameObject.activeInHierarchy);
 	}
 
 	// One frame: FixedUpdate (not while time stands still), Update, coroutines, OnGUI, due destroys,
@@ -166,12 +170,12 @@ public static class Engine {
 	{
 		frame++;
 		clock += Time.deltaTime;
-		foreach (MonoBehaviour b in Behaviours(false).Where(b => !b.awoken))
+		foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken))
 		{
 			b.awoken = true;
 			b.Call("Awake");
 		}
-		foreach (MonoBehaviour b in Behaviours(false).Where(b => b.enabled && !b.started))
+		foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && !b.started))
 		{
 			b.started = true;
 			b.Call("Start");
@@ -184,7 +188,7 @@ public static class Engine {
 		}
 		Each<MonoBehaviour>(b => b.Call("Update"));
 		Each<NavMeshAgent>(a => a.Step());
-		foreach (MonoBehaviour b in objects.ToArray().SelectMany(g => g.components.ToArray()).OfType<MonoBehaviour>())
+		foreach (MonoBehaviour b in All<MonoBehaviour>())
 		{
 			foreach (Coroutine c in b.routines.ToArray())
 			{
@@ -221,7 +225,7 @@ public static class Engine {
 
 	static void Each<T>(Action<T> act) where T : Component
 	{
-		foreach (T c in objects.ToArray().SelectMany(g => g.components.ToArray()).OfType<T>())
+		foreach (T c in All<T>())
 		{
 			MonoBehaviour b = c as MonoBehaviour;
 			if (!c.destroyed && c.gameObject.activeInHierarchy && (b == null || b.enabled && b.started))
@@ -270,7 +274,7 @@ public static class Engine {
 		Application.loadedLevel = scenes.FindIndex(s => s.Key == name);
 		Application.loadedLevelName = name;
 		scenes[Application.loadedLevel].Value();
-		foreach (MonoBehaviour b in Behaviours(false))
+		foreach (MonoBehaviour b in Behaviours())
 		{
 			b.Call("OnLevelWasLoaded", Application.loadedLevel);
 		}

@@ -36,16 +36,12 @@ public class CharacterController : Collider {
 	{
 		Vector3 p = transform.position + new Vector3(motion.x, 0, motion.z);
 		float bottom = p.y + center.y - height / 2, floor = float.NegativeInfinity;
-		foreach (GameObject g in Engine.objects)
+		foreach (Collider o in Engine.All<Collider>())
 		{
-			foreach (Component c in g.components)
+			if (motion.y <= 0 && o != this && o.Solid && o.Max.y <= bottom + 1e-4f
+				&& p.x + radius > o.Min.x && p.x - radius < o.Max.x && p.z + radius > o.Min.z && p.z - radius < o.Max.z)
 			{
-				Collider o = c as Collider;
-				if (motion.y <= 0 && o != null && o != this && o.Solid && o.Max.y <= bottom + 1e-4f
-					&& p.x + radius > o.Min.x && p.x - radius < o.Max.x && p.z + radius > o.Min.z && p.z - radius < o.Max.z)
-				{
-					floor = Math.Max(floor, o.Max.y);
-				}
+				floor = Math.Max(floor, o.Max.y);
 			}
 		}
 		isGrounded = bottom + motion.y <= floor;
@@ -74,48 +70,44 @@ public static class Physics {
 		hitInfo = new RaycastHit();
 		Vector3 d = direction.normalized;
 		float best = maxDistance;
-		foreach (GameObject g in Engine.objects)
+		foreach (Collider col in Engine.All<Collider>())
 		{
-			foreach (Component c in g.components)
+			if (!col.Solid || (layerMask & (1 << col.gameObject.layer)) == 0)
 			{
-				Collider col = c as Collider;
-				if (col == null || !col.Solid || (layerMask & (1 << g.layer)) == 0)
+				continue;
+			}
+			Vector3 min = col.Min, max = col.Max;
+			float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
+			int axis = 0;
+			bool inside = col.Contains(origin);
+			for (int i = 0; i < 3; i++)
+			{
+				if (Math.Abs(d[i]) < 1e-9f)
 				{
+					exit = origin[i] < min[i] || origin[i] > max[i] ? -1 : exit;
 					continue;
 				}
-				Vector3 min = col.Min, max = col.Max;
-				float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
-				int axis = 0;
-				bool inside = col.Contains(origin);
-				for (int i = 0; i < 3; i++)
+				float a = (min[i] - origin[i]) / d[i], b = (max[i] - origin[i]) / d[i];
+				if (Math.Min(a, b) > enter)
 				{
-					if (Math.Abs(d[i]) < 1e-9f)
-					{
-						exit = origin[i] < min[i] || origin[i] > max[i] ? -1 : exit;
-						continue;
-					}
-					float a = (min[i] - origin[i]) / d[i], b = (max[i] - origin[i]) / d[i];
-					if (Math.Min(a, b) > enter)
-					{
-						enter = Math.Min(a, b);
-						axis = i;
-					}
-					exit = Math.Min(exit, Math.Max(a, b));
+					enter = Math.Min(a, b);
+					axis = i;
 				}
-				if (!inside && enter <= exit && enter >= 0 && enter <= best)
-				{
-					best = enter;
-					hitInfo.collider = col;
-					hitInfo.point = origin + d * enter;
-					hitInfo.normal = new Vector3(axis == 0 ? -Math.Sign(d.x) : 0, axis == 1 ? -Math.Sign(d.y) : 0, axis == 2 ? -Math.Sign(d.z) : 0);
-				}
+				exit = Math.Min(exit, Math.Max(a, b));
+			}
+			if (!inside && enter <= exit && enter >= 0 && enter <= best)
+			{
+				best = enter;
+				hitInfo.collider = col;
+				hitInfo.point = origin + d * enter;
+				hitInfo.normal = new Vector3(axis == 0 ? -Math.Sign(d.x) : 0, axis == 1 ? -Math.Sign(d.y) : 0, axis == 2 ? -Math.Sign(d.z) : 0);
 			}
 		}
 		return hitInfo.collider != null;
 	}
 }
 
-public enum ForceMode { Force, Impulse }
+public enum ForceMode { Impulse }
 
 public class Rigidbody : Component {
 
