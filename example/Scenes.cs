@@ -34,9 +34,9 @@ public static class Scenes {
 		return g;
 	}
 
-	static GameObject Block(string name, float x, float y, float z, float sx, float sy, float sz, GameObject parent = null)
+	static GameObject Block(string name, float x, float y, float z, float sx, float sy, float sz)
 	{
-		GameObject g = Make(name, x, y, z, parent);
+		GameObject g = Make(name, x, y, z);
 		g.AddComponent<Collider>().size = new Vector3(sx, sy, sz);
 		return g;
 	}
@@ -113,9 +113,38 @@ public static class Scenes {
 		Block("Ground", 9, -0.5f, 10, 42, 1, 60);
 		Block("Pit", -26, -12.5f, 10, 28, 1, 60);
 		Block("Low ceiling", 0, 1.3f, -3, 2, 0.2f, 2);
+		tele.player = Player();
+		GameObject ambience = Make("Ambience", 0, 0, 0);
+		ambience.AddComponent<AudioSource>();
+		ambience.AddComponent<AmbiSound>();
+		Make("Screen", 0, 0, 0).AddComponent<ScreenGUI>().tex = new RenderTexture("grain");
+		Make("Fan", 0, 4, 5).AddComponent<Rotater>();
+		Block("Fence", 17, 1.5f, 6, 26, 3, 1);
+		foreach (float x in new[] { 0f, 10f, -8f })
+		{
+			Make("Nest", x, 0, 12, null, "Nest");
+		}
+		Door("Shed door", -1.8f, 1.5f, 1, 0.2f, false);
+		Door("Yard door", 5, 12, 0.2f, 1.2f, false);
+		Door("Cellar door", 3, -4, 1, 0.2f, true);
+		Make("Sniper spawn", 0, 0, 20).AddComponent<SpawnSniper>().snipes = Hunter();
+		Flock();
+		GameObject monitor = Block("Monitor", -3, 1.3f, 1.2f, 1, 1, 0.2f);
+		monitor.AddComponent<Renderer>();
+		CCcamera feeds = monitor.AddComponent<CCcamera>();
+		feeds.objectName = "Monitor";
+		for (int i = 1; i <= 3; i++)
+		{
+			feeds.image.Add(new RenderTexture("feed " + i));
+			feeds.cams.Add(Make("Feed camera " + i, i * 10, 5, 30));
+		}
+	}
+
+	// The player, away from the door until PlayerTele brings it there, with its camera as child 0.
+	static GameObject Player()
+	{
 		GameObject player = Make("Player", 0, 20, -20, null, "Player");
 		player.layer = 8;
-		tele.player = player;
 		CharacterController body = player.AddComponent<CharacterController>();
 		body.height = 1.55f;
 		body.radius = 0.3f;
@@ -144,19 +173,12 @@ public static class Scenes {
 		{
 			quality.cameras.Add(Make("Camera " + q, 0, 1.3f, 0, cam));
 		}
-		GameObject ambience = Make("Ambience", 0, 0, 0);
-		ambience.AddComponent<AudioSource>();
-		ambience.AddComponent<AmbiSound>();
-		Make("Screen", 0, 0, 0).AddComponent<ScreenGUI>().tex = new RenderTexture("grain");
-		Make("Fan", 0, 4, 5).AddComponent<Rotater>();
-		Block("Fence", 17, 1.5f, 6, 26, 3, 1);
-		foreach (float x in new[] { 0f, 10f, -8f })
-		{
-			Make("Nest", x, 0, 12, null, "Nest");
-		}
-		Door("Shed door", -1.8f, 1.5f, 1, 0.2f, false);
-		Door("Yard door", 5, 12, 0.2f, 1.2f, false);
-		Door("Cellar door", 3, -4, 1, 0.2f, true);
+		return player;
+	}
+
+	// The sniper prefab with its rifle and the rifle's effect prefabs.
+	static GameObject Hunter()
+	{
 		GameObject sniper = Block("Sniper", 0, 0, 0, 0.6f, 1.8f, 0.6f);
 		sniper.GetComponent<Collider>().center = new Vector3(0, 0.9f, 0);
 		sniper.tag = "Sniper";
@@ -181,7 +203,11 @@ public static class Scenes {
 		gun.tracer = Make("Tracer", 0, 0, 0);
 		gun.tracer.AddComponent<Tracer>();
 		gun.tracer.SetActive(false);
-		Make("Sniper spawn", 0, 0, 20).AddComponent<SpawnSniper>().snipes = sniper;
+		return sniper;
+	}
+
+	static void Flock()
+	{
 		GameObject crow = Block("Crow", 0, 0, 0, 0.3f, 0.3f, 0.3f);
 		crow.tag = "Crow";
 		crow.layer = 11;
@@ -199,15 +225,6 @@ public static class Scenes {
 		flock.maxcount = 6;
 		flock.maxrange = 10;
 		flock.mask = 1;
-		GameObject monitor = Block("Monitor", -3, 1.3f, 1.2f, 1, 1, 0.2f);
-		monitor.AddComponent<Renderer>();
-		CCcamera feeds = monitor.AddComponent<CCcamera>();
-		feeds.objectName = "Monitor";
-		for (int i = 1; i <= 3; i++)
-		{
-			feeds.image.Add(new RenderTexture("feed " + i));
-			feeds.cams.Add(Make("Feed camera " + i, i * 10, 5, 30));
-		}
 	}
 
 	static void Win()
