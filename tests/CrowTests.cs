@@ -10,13 +10,12 @@ public class CrowTests : Game {
 		Play();
 	}
 
-	static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
 	static Crow[] Crows { get { return Object.FindObjectsOfType<Crow>(); } }
 
 	[Fact]
 	public void TheFlockFillsUpOnTheGroundAndASpawnerAbove40Goes()
 	{
-		Player.transform.position = new Vector3(25, 0, 6);
+		Player.transform.position = Hidden;
 		Assert.Equal(6, Crows.Length);
 		Assert.All(Crows, c => Assert.True(Mathf.Abs(c.transform.position.x) <= 10 && Mathf.Abs(c.transform.position.z) <= 10 && c.transform.position.y > 0.29f));
 		Object.Destroy(Crows[0].gameObject);
@@ -33,7 +32,7 @@ public class CrowTests : Game {
 	[Fact]
 	public void ACrowIdlesAndCallsThenFliesFromThePlayerAlertingTheSniperAndGoes()
 	{
-		Player.transform.position = new Vector3(25, 0, 6);
+		Player.transform.position = Hidden;
 		Crow crow = Crows.First(c => c.GetComponent<AudioSource>().played.Count == 0);
 		Animator body = crow.GetComponentInChildren<Animator>();
 		HashSet<int> states = new HashSet<int>();
@@ -62,7 +61,7 @@ public class CrowTests : Game {
 	[Fact]
 	public void ACrowFliesFromTheSniperWithoutAlertingIt()
 	{
-		Player.transform.position = new Vector3(25, 0, 6);
+		Player.transform.position = Hidden;
 		GasCounter.counter = 1;
 		Run(150);
 		Crow crow = Crows[0];
@@ -76,7 +75,7 @@ public class CrowTests : Game {
 	[Fact]
 	public void ACrowThatCannotSeeThePlayerStays()
 	{
-		Player.transform.position = new Vector3(25, 0, 6);
+		Player.transform.position = Hidden;
 		Crow crow = Crows[0];
 		crow.transform.position = new Vector3(25, 0.3f, 3);
 		Run(50);

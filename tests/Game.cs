@@ -45,6 +45,12 @@ public abstract class Game {
 		Run(1);
 	}
 
+	// Inside the fence, where no nest can see the player.
+	protected static readonly Vector3 Hidden = new Vector3(25, 0, 6);
+
+	protected static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
+	protected static GameObject Cam { get { return GameObject.FindGameObjectWithTag("MainCamera"); } }
+
 	protected static bool Logged(string line) { return Debug.log.Contains(line); }
 	protected static bool Shows(string line) { return GUI.lines.Contains(line); }
 	protected static T One<T>() where T : Object { return Object.FindObjectsOfType<T>().Single(); }

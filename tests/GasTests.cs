@@ -9,8 +9,6 @@ public class GasTests : Game {
 		Play();
 	}
 
-	static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
-
 	static void Face(Transform target)
 	{
 		Player.transform.position = new Vector3(target.position.x, 0, 0);

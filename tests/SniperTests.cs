@@ -4,15 +4,11 @@ using Xunit;
 
 public class SniperTests : Game {
 
-	// Inside the fence no nest can see the player.
-	static readonly Vector3 Hidden = new Vector3(25, 0, 6);
-
 	public SniperTests()
 	{
 		Play();
 	}
 
-	static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
 	static GameObject Hunter { get { return GameObject.FindGameObjectWithTag("Sniper"); } }
 	static Door ShedDoor { get { return Object.FindObjectsOfType<Door>().First(d => d.objectName == "Shed door"); } }
 
@@ -72,7 +68,7 @@ public class SniperTests : Game {
 		Run(10);
 		Assert.True(Vector3.Angle(Hunter.transform.forward, new Vector3(0, 0, -1)) < 5);
 		Gun gun = Hunter.GetComponentInChildren<Gun>();
-		Assert.True(Vector3.Angle(gun.transform.forward, Camera() - gun.transform.position) < 1);
+		Assert.True(Vector3.Angle(gun.transform.forward, Cam.transform.position - gun.transform.position) < 1);
 		Assert.True(gun.inac < 3);
 		Assert.Equal(2.5f, Hunter.GetComponent<NavMeshAgent>().speed);
 		Player.transform.position = Hidden;
@@ -82,8 +78,6 @@ public class SniperTests : Game {
 		Run(60);
 		Assert.Equal(5.5f, Hunter.GetComponent<NavMeshAgent>().speed);
 	}
-
-	static Vector3 Camera() { return GameObject.FindGameObjectWithTag("MainCamera").transform.position; }
 
 	static Destroy[] Effects(string name)
 	{
@@ -104,7 +98,7 @@ public class SniperTests : Game {
 		FramesUntil(() => Player == null, 1000);
 		Assert.Equal("Dead", Debug.log.Last());
 		Run(2);
-		Rigidbody cam = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Rigidbody>();
+		Rigidbody cam = Cam.GetComponent<Rigidbody>();
 		Assert.True(new Vector3(cam.velocity.x, 0, cam.velocity.z).magnitude > 5);
 	}
 

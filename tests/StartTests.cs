@@ -8,9 +8,6 @@ public class StartTests : Game {
 		Play();
 	}
 
-	static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
-	static GameObject Cam { get { return GameObject.FindGameObjectWithTag("MainCamera"); } }
-
 	[Fact]
 	public void HudShowsTheCountAndPPausesAndResumes()
 	{
