@@ -159,9 +159,10 @@ public static class Engine {
 		return objects.ToArray().SelectMany(g => g.components.ToArray()).OfType<T>();
 	}
 
-	static IEnumerable<MonoBehaviour> Behaviours()
+	// Components not destroyed, on active objects.
+	static IEnumerable<T> Live<T>() where T : Component
 	{
-		return All<MonoBehaviour>().Where(b => !b.destroyed && b.gameObject.activeInHierarchy);
+		return All<T>().Where(c => !c.destroyed && c.gameObject.activeInHierarchy);
 	}
 
 	// One frame: FixedUpdate (not while time stands still), Update, coroutines, OnGUI, due destroys,
@@ -170,12 +171,12 @@ public static class Engine {
 	{
 		frame++;
 		clock += Time.deltaTime;
-		foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken))
+		foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => !b.awoken))
 		{
 			b.awoken = true;
 			b.Call("Awake");
 		}
-		foreach (MonoBehaviour b in Behaviours().Where(b => b.enabled && !b.started))
+		foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => b.enabled && !b.started))
 		{
 			b.started = true;
 			b.Call("Start");
@@ -225,10 +226,10 @@ public static class Engine {
 
 	static void Each<T>(Action<T> act) where T : Component
 	{
-		foreach (T c in All<T>())
+		foreach (T c in Live<T>())
 		{
 			MonoBehaviour b = c as MonoBehaviour;
-			if (!c.destroyed && c.gameObject.activeInHierarchy && (b == null || b.enabled && b.started))
+			if (b == null || b.enabled && b.started)
 			{
 				act(c);
 			}
@@ -274,7 +275,7 @@ public static class Engine {
 		Application.loadedLevel = scenes.FindIndex(s => s.Key == name);
 		Application.loadedLevelName = name;
 		scenes[Application.loadedLevel].Value();
-		foreach (MonoBehaviour b in Behaviours())
+		foreach (MonoBehaviour b in Live<MonoBehaviour>())
 		{
 			b.Call("OnLevelWasLoaded", Application.loadedLevel);
 		}

@@ -38,10 +38,14 @@ public class CharacterController : Collider {
 		float bottom = p.y + center.y - height / 2, floor = float.NegativeInfinity;
 		foreach (Collider o in Engine.All<Collider>())
 		{
-			if (motion.y <= 0 && o != this && o.Solid && o.Max.y <= bottom + 1e-4f
-				&& p.x + radius > o.Min.x && p.x - radius < o.Max.x && p.z + radius > o.Min.z && p.z - radius < o.Max.z)
+			if (motion.y > 0 || o == this || !o.Solid)
 			{
-				floor = Math.Max(floor, o.Max.y);
+				continue;
+			}
+			Vector3 min = o.Min, max = o.Max;
+			if (max.y <= bottom + 1e-4f && p.x + radius > min.x && p.x - radius < max.x && p.z + radius > min.z && p.z - radius < max.z)
+			{
+				floor = Math.Max(floor, max.y);
 			}
 		}
 		isGrounded = bottom + motion.y <= floor;
