@@ -7,20 +7,20 @@ using UnityEngine;
 public class Menu : MonoBehaviour {
 
 	/// <summary>
-	/// Rects are computed once from the screen size at creation, so a later resolution change does
-	/// not move them.
+	/// Rects are computed once from the screen size in Awake, so a later resolution change does not
+	/// move them.
 	/// </summary>
-	private Rect playRect = new Rect(Screen.width*0.1f, Screen.height*0.5f, 200, 50);
-	private Rect settingsRect = new Rect(Screen.width*0.1f, Screen.height*0.5f+70, 200, 50);
-	private Rect ctrlsRect = new Rect(Screen.width*0.1f, Screen.height*0.5f+140, 200, 50);
-	private Rect sensXRect = new Rect(Screen.width*0.5f, Screen.height*0.5f+30, 200, 20);
-	private Rect sensYRect = new Rect(Screen.width*0.5f, Screen.height*0.6f+30, 200, 20);
-	private Rect textXRect = new Rect(Screen.width*0.5f, Screen.height*0.5f, 400, 50);
-	private Rect textYRect = new Rect(Screen.width*0.5f, Screen.height*0.6f, 400, 50);
-	private Rect sensBGRect = new Rect(Screen.width*0.5f-10, Screen.height*0.5f-10, 270, 290);
-	private Rect controlsRect = new Rect(Screen.width*0.5f, Screen.height*0.5f, 240, 200);
-	private Rect qualTextRect = new Rect(Screen.width*0.5f, Screen.height*0.7f, 220, 200);
-	private Rect qualRect = new Rect(Screen.width*0.5f, Screen.height*0.7f+30, 220, 20);
+	private Rect playRect;
+	private Rect settingsRect;
+	private Rect ctrlsRect;
+	private Rect sensXRect;
+	private Rect sensYRect;
+	private Rect textXRect;
+	private Rect textYRect;
+	private Rect sensBGRect;
+	private Rect controlsRect;
+	private Rect qualTextRect;
+	private Rect qualRect;
 	
 	
 	private string playbuttonstring = "Play";
@@ -81,6 +81,17 @@ public class Menu : MonoBehaviour {
 	void Awake()
 	{
 		DontDestroyOnLoad(this.gameObject);
+		playRect = new Rect(Screen.width*0.1f, Screen.height*0.5f, 200, 50);
+		settingsRect = new Rect(Screen.width*0.1f, Screen.height*0.5f+70, 200, 50);
+		ctrlsRect = new Rect(Screen.width*0.1f, Screen.height*0.5f+140, 200, 50);
+		sensXRect = new Rect(Screen.width*0.5f, Screen.height*0.5f+30, 200, 20);
+		sensYRect = new Rect(Screen.width*0.5f, Screen.height*0.6f+30, 200, 20);
+		textXRect = new Rect(Screen.width*0.5f, Screen.height*0.5f, 400, 50);
+		textYRect = new Rect(Screen.width*0.5f, Screen.height*0.6f, 400, 50);
+		sensBGRect = new Rect(Screen.width*0.5f-10, Screen.height*0.5f-10, 270, 290);
+		controlsRect = new Rect(Screen.width*0.5f, Screen.height*0.5f, 240, 200);
+		qualTextRect = new Rect(Screen.width*0.5f, Screen.height*0.7f, 220, 200);
+		qualRect = new Rect(Screen.width*0.5f, Screen.height*0.7f+30, 220, 20);
 	}
 	
 	void Start ()

@@ -10,7 +10,10 @@ public static class Time {
 
 	public static float timeScale = 1;
 	public static float fixedDeltaTime = 0.02f;
-	public static float deltaTime { get { return 0.02f * timeScale; } }
+	// Frames last 1/captureFramerate s of game time, 0.02 s when it is 0; in a fixed step, the step.
+	public static int captureFramerate;
+	internal static bool inFixedStep;
+	public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : (captureFramerate > 0 ? 1f / captureFramerate : 0.02f) * timeScale; } }
 }
 
 public static class Application {
@@ -96,10 +99,21 @@ public static class GUI {
 	}
 }
 
+// As in the engine, the size may not be read while a script is being constructed.
 public static class Screen {
 
-	public static int width { get { return 1024; } }
-	public static int height { get { return 768; } }
+	internal static bool constructing;
+	public static int width { get { return Size("width", 1024); } }
+	public static int height { get { return Size("height", 768); } }
+
+	static int Size(string name, int value)
+	{
+		if (constructing)
+		{
+			throw new InvalidOperationException("get_" + name + " is not allowed to be called from a MonoBehaviour constructor (or instance field initializer), call it in Awake or Start instead.");
+		}
+		return value;
+	}
 }
 
 public enum CursorLockMode { None, Locked }
@@ -134,7 +148,7 @@ public static class Engine {
 	public static List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
 	internal static List<GameObject> objects = new List<GameObject>();
 	internal static List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
-	internal static double clock;
+	internal static double clock, fixedClock;
 	internal static int frame, fixedSteps;
 
 	// Clears everything but the scene list, and loads the first scene.
@@ -143,9 +157,10 @@ public static class Engine {
 		objects.ForEach(g => g.destroyed = true);
 		objects.Clear();
 		destroys.Clear();
-		clock = frame = fixedSteps = 0;
+		clock = fixedClock = frame = fixedSteps = 0;
 		Time.timeScale = 1;
 		Time.fixedDeltaTime = 0.02f;
+		Time.captureFramerate = 0;
 		Debug.log.Clear();
 		Input.keys = new string[0];
 		Cursor.lockState = CursorLockMode.None;
@@ -165,8 +180,8 @@ public static class Engine {
 		return All<T>().Where(c => !c.destroyed && c.gameObject.activeInHierarchy);
 	}
 
-	// One frame: FixedUpdate (not while time stands still), Update, coroutines, OnGUI, due destroys,
-	// then a pending scene load.
+	// One frame: the fixed steps that the clock has reached (none while time stands still), Update,
+	// coroutines, OnGUI, due destroys, then a pending scene load.
 	public static void Step()
 	{
 		frame++;
@@ -181,11 +196,13 @@ public static class Engine {
 			b.started = true;
 			b.Call("Start");
 		}
-		if (Time.timeScale != 0)
+		for (; Time.timeScale != 0 && fixedClock + Time.fixedDeltaTime <= clock + 1e-6; fixedClock += Time.fixedDeltaTime)
 		{
+			Time.inFixedStep = true;
 			Each<MonoBehaviour>(b => b.Call("FixedUpdate"));
 			Each<Rigidbody>(r => r.Step());
 			fixedSteps++;
+			Time.inFixedStep = false;
 		}
 		Each<MonoBehaviour>(b => b.Call("Update"));
 		Each<NavMeshAgent>(a => a.Step());
