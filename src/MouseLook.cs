@@ -16,11 +16,11 @@ public class MouseLook : MonoBehaviour {
 		rotVert = transform.eulerAngles.y;
 	}
 	
-	void Update()
+	void FixedUpdate()
 	{
 	}
 
-	void FixedUpdate()
+	void Update()
 	{
 		if (toggleDir == true) {
 			rotHori += Input.GetAxis ("Mouse Y") * -speedy * Time.deltaTime * 10f;
@@ -37,7 +37,7 @@ public class MouseLook : MonoBehaviour {
 				rotVert += 360;
 
 			rotVert += Input.GetAxis ("Mouse X") * speedx * Time.deltaTime * 10f;
-			// Slerp factor of deltaTime*50 is 1 at a 0.02 step, so the turn is near instant.
+			// Slerp factor of deltaTime*50 is 1 at 0.02 s frames, so the turn is near instant.
 			transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.Euler (new Vector3 (transform.eulerAngles.x, rotVert, transform.eulerAngles.z)), Time.deltaTime * 50);
 		}
 	}

@@ -109,6 +109,14 @@ public class StartTests : Game {
 		Assert.Equal(272, Cam.transform.eulerAngles.x, 2);
 		Run(10, "down");
 		Assert.Equal(292, Cam.transform.eulerAngles.x, 2);
+		// At twice the physics rate, a move in any one frame turns the view.
+		Time.captureFramerate = 100;
+		Run(1, "right");
+		Run(10);
+		Assert.Equal(30.5f, Player.transform.eulerAngles.y, 1);
+		Run(1, "right");
+		Run(11);
+		Assert.Equal(31, Player.transform.eulerAngles.y, 1);
 	}
 
 	[Fact]
