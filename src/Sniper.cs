@@ -64,7 +64,7 @@ public class Sniper : MonoBehaviour {
 		if (gascheck != GasCounter.counter) {
 			gascheck = GasCounter.counter;
 			StopCoroutine ("UpdatePos");
-			StartCoroutine (UpdatePos (60 / (GasCounter.counter + 1) + GasCounter.counter * 8));
+			StartCoroutine ("UpdatePos", (float)(60 / (GasCounter.counter + 1) + GasCounter.counter * 8));
 		}
 
 		Vector3 seeDir = cam.transform.position - (transform.position + transform.up * 0.3f); // making a vector to player
@@ -76,10 +76,8 @@ public class Sniper : MonoBehaviour {
 		// so only the raycast hit decides sight.
 		if (see.collider && see.collider.gameObject == player && (Vector3.Angle (seeDir, transform.forward) < minfov || Vector3.Angle (seeDir, transform.forward) > maxfov|| Vector3.Distance(player.transform.position, transform.position) < 10f)) {
 			if(Vector3.Distance(player.transform.position, transform.position) < 15f){
-				// Close sighting stops every coroutine, including Footstep, and restarts only
-				// OpenDoor.
-				StopAllCoroutines() ;
-				StartCoroutine (OpenDoor());
+				// Close sighting stops the close-combat timer; footsteps and door checks go on.
+				StopCoroutine ("CQBend");
 				if (!cqb) {
 					cqb = true;	
 					nava.speed = cqspeed;
@@ -91,6 +89,7 @@ public class Sniper : MonoBehaviour {
 			// of it.
 			hone = Mathf.Lerp (hone, 0f, Time.deltaTime * honein);
 			StopCoroutine ("UpdatePos");
+			gotoplay = false;
 			los = true;
 			
 			Vector3 rot = new Vector3 (player.transform.position.x, transform.position.y, player.transform.position.z) - transform.position;
@@ -111,8 +110,9 @@ public class Sniper : MonoBehaviour {
 				
 				// Plain Vector3 equality, so this only holds when the positions match within
 				// Unity's tolerance.
-				if (nodeToGo == transform.position && checker == true) {		//if agent reaches destination, head to player, unless a path to him has not been found
-					StartCoroutine (UpdatePos (1f));
+				if (nodeToGo == transform.position && checker == true && !gotoplay) {		//if agent reaches destination, head to player, unless a path to him has not been found
+					StopCoroutine ("UpdatePos");
+					StartCoroutine ("UpdatePos", 1f);
 					gotoplay = true;
 				}
 				
@@ -120,10 +120,12 @@ public class Sniper : MonoBehaviour {
 			} else if(cqb && player){
 				hone = Mathf.Lerp (hone, maxhone, Time.deltaTime * honeout);
 				StopCoroutine ("UpdatePos");
-				StopCoroutine ("CQBend");
-				// Each frame out of sight restarts the 5 s timer, so close combat ends only after
-				// 5 s without sight.
-				StartCoroutine(CQBend());
+				// Losing sight restarts the 5 s timer, so close combat ends after 5 s without sight.
+				if (los) {
+					StopCoroutine ("CQBend");
+					StartCoroutine ("CQBend");
+				}
+				los = false;
 				nodeToGo = player.transform.position;
 			}
 		}
@@ -155,7 +157,7 @@ public class Sniper : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Every call reschedules itself, so one chain of updates always stays active.
+	/// Every call reschedules itself, so one chain of updates stays active until a sighting stops it.
 	/// </summary>
 	public IEnumerator UpdatePos(float t)
 	{
@@ -181,11 +183,11 @@ public class Sniper : MonoBehaviour {
 		}
 
 		if (randNode == true || gotoplay == true) {
-			StartCoroutine (UpdatePos (60f));
+			StartCoroutine ("UpdatePos", 60f);
 			gotoplay = false;
 		}
 		else
-			StartCoroutine (UpdatePos (60 / (GasCounter.counter + 1) + GasCounter.counter * 8));
+			StartCoroutine ("UpdatePos", (float)(60 / (GasCounter.counter + 1) + GasCounter.counter * 8));
 	}
 
 	/// <summary>
@@ -213,7 +215,7 @@ public class Sniper : MonoBehaviour {
 		if (cqb) {
 			cqb = false;
 			nava.speed = speed;
-			StartCoroutine(UpdatePos(2f));
+			StartCoroutine("UpdatePos", 2f);
 		}
 	}
 

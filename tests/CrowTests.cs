@@ -45,7 +45,8 @@ public class CrowTests : Game {
 		Assert.NotEmpty(crow.GetComponent<AudioSource>().played.Select(c => c.name).Intersect(new[] { "caw", "caw caw" }));
 		GasCounter.counter = 1;
 		Run(2);
-		Vector3 spot = crow.transform.position;
+		// Behind the fence, where the sniper cannot see the player itself.
+		Vector3 spot = crow.transform.position = new Vector3(25, 0.3f, 3);
 		Player.transform.position = spot + new Vector3(3, -0.3f, 0);
 		Run(1);
 		Assert.Equal("cry", crow.GetComponent<AudioSource>().played.Last().name);

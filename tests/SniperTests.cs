@@ -53,11 +53,15 @@ public class SniperTests : Game {
 	public void ItMovesBetweenNestsOnTheScheduleOfTheCount()
 	{
 		Vector3 start = Spawn(Hidden);
-		Run(37 * 50);
+		Hunter.GetComponent<Sniper>().nodes.RemoveAll(n => n.transform.position == start);
+		// A new count replaces the 38 s wait of count 1 with the 36 s of count 2.
+		Run(10 * 50);
+		GasCounter.counter = 2;
+		Run(30 * 50);
 		Assert.Equal(start, Hunter.transform.position);
 		Assert.Empty(Hunter.GetComponentInChildren<Gun>().GetComponent<AudioSource>().played);
-		int moved = FramesUntil(() => Hunter.transform.position != start, 250 * 50);
-		Assert.True(moved < 250 * 50);
+		int moved = FramesUntil(() => Hunter.transform.position != start, 10 * 50);
+		Assert.InRange(moved, 5 * 50, 7 * 50);
 	}
 
 	[Fact]
@@ -71,12 +75,39 @@ public class SniperTests : Game {
 		Assert.True(Vector3.Angle(gun.transform.forward, Cam.transform.position - gun.transform.position) < 1);
 		Assert.True(gun.inac < 3);
 		Assert.Equal(2.5f, Hunter.GetComponent<NavMeshAgent>().speed);
-		Player.transform.position = Hidden;
+		Vector3 away = Hidden + new Vector3(4, 0, 0);
+		Player.transform.position = away;
+		Run(75);
+		// Seen again from afar, it counts the 5 s from the new loss of sight.
+		Player.transform.position = Hunter.transform.position + new Vector3(0, 0, 20);
+		Run(1);
+		Assert.True(Hunter.GetComponent<Sniper>().los);
+		Player.transform.position = away;
 		Run(4 * 50);
 		Assert.Equal(2.5f, Hunter.GetComponent<NavMeshAgent>().speed);
-		Assert.True(Vector3.Distance(Hunter.transform.position, Hidden) < Vector3.Distance(start, Hidden) - 5);
+		Assert.True(Vector3.Distance(Hunter.transform.position, away) < Vector3.Distance(start, away) - 5);
+		Assert.Contains(Hunter.GetComponent<AudioSource>().played, c => c.name == "sniper step");
 		Run(60);
 		Assert.Equal(5.5f, Hunter.GetComponent<NavMeshAgent>().speed);
+	}
+
+	[Fact]
+	public void LosingSightFromAfarItHeadsForTheNestNearestThePlayerAndKeepsToIt()
+	{
+		Vector3 start = Spawn(Hidden);
+		Vector3 nearest = new Vector3(start.x == 10 ? 0 : 10, 0, 12);
+		Vector3 hide = start.x == 10 ? new Vector3(4.5f, 0, 6) : Hidden;
+		// Seen again before the hunt begins, it begins it anew.
+		foreach (int frames in new[] { 20, 0 })
+		{
+			Player.transform.position = start + new Vector3(0, 0, 20);
+			Run(5);
+			Player.transform.position = hide;
+			Run(frames);
+		}
+		NavMeshAgent agent = Hunter.GetComponent<NavMeshAgent>();
+		Assert.InRange(FramesUntil(() => agent.destination == nearest, 100), 45, 55);
+		Assert.Equal(100, FramesUntil(() => agent.destination != nearest, 100));
 	}
 
 	static Destroy[] Effects(string name)

@@ -136,15 +136,19 @@ public class Rigidbody : Component {
 public class NavMeshAgent : Behaviour {
 
 	public float speed = 3.5f;
-	public Vector3 destination;
 	public Vector3 velocity;
+	Vector3 target;
+	bool hasPath;
+
+	// An agent stays where it is until it is given a destination.
+	public Vector3 destination { get { return target; } set { target = value; hasPath = true; } }
 
 	internal void Step()
 	{
 		Vector3 from = transform.position, to = destination - from;
 		Vector3 next = to.magnitude <= speed * Time.deltaTime ? destination : from + to.normalized * speed * Time.deltaTime;
 		velocity = Vector3.zero;
-		if (!enabled || !gameObject.activeInHierarchy || Time.deltaTime <= 0)
+		if (!enabled || !hasPath || !gameObject.activeInHierarchy || Time.deltaTime <= 0)
 		{
 			return;
 		}
