@@ -62,7 +62,10 @@ public class Crow : MonoBehaviour {
 				{
 					if(hit.collider.tag == "Sniper" || hit.collider.tag == "Player")
 					{
-						FlyAway();
+						if(!flying)
+						{
+							FlyAway();
+						}
 						// Only the player being seen alerts the sniper; the sniper being seen just
 						// scares the crow off.
 						if(hit.collider.tag == "Player")
@@ -111,14 +114,15 @@ public class Crow : MonoBehaviour {
 		aud.PlayOneShot(kra[2]);
 		flying = true;
 		RaycastHit hit = new RaycastHit();
+		int tries = 0;
 		// Retries random upward directions until one is free of obstacles within 200 units; with
-		// no free direction this never ends.
+		// no free direction, it takes the 20th.
 		do
 		{
 			flyvec = new Vector3(Random.Range(-10, 10), Random.Range(6,10), Random.Range(-10, 10)).normalized;
 			Ray ray = new Ray(transform.position, flyvec);
 			Physics.Raycast(ray, out hit, 200, mask);
-		}while(hit.collider);
+		}while(hit.collider && ++tries < 20);
 		transform.rotation = Quaternion.LookRotation(flyvec, transform.up);
 		yvec = flyvec.y;
 		krafloat = 1;

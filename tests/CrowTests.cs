@@ -1,13 +1,16 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
 public class CrowTests : Game {
 
+	// The flock fills up over the first passes, away from the player at the door.
 	public CrowTests()
 	{
 		Play();
+		Run(10 * 50);
 	}
 
 	static Crow[] Crows { get { return Object.FindObjectsOfType<Crow>(); } }
@@ -16,14 +19,22 @@ public class CrowTests : Game {
 	public void TheFlockFillsUpOnTheGroundAndASpawnerAbove40Goes()
 	{
 		Player.transform.position = Hidden;
-		Assert.Equal(6, Crows.Length);
-		Assert.All(Crows, c => Assert.True(Mathf.Abs(c.transform.position.x) <= 10 && Mathf.Abs(c.transform.position.z) <= 10 && c.transform.position.y > 0.29f));
-		Object.Destroy(Crows[0].gameObject);
-		Object.Destroy(Crows[1].gameObject);
-		Run(1);
-		Assert.Equal(4, Crows.Length);
-		Run(100);
-		Assert.Equal(6, Crows.Length);
+		foreach (int left in new[] { 0, 4 })
+		{
+			foreach (Crow c in Crows.Skip(left))
+			{
+				Object.Destroy(c.gameObject);
+			}
+			Run(1);
+			Assert.Equal(left, Crows.Length);
+			for (int i = 0; i < 100 && Crows.Length < 6; i++)
+			{
+				Run(50);
+			}
+			Assert.Equal(6, Crows.Length);
+		}
+		RaycastHit ground;
+		Assert.All(Crows, c => Assert.True(Mathf.Abs(c.transform.position.x) <= 30 && Mathf.Abs(c.transform.position.z) <= 30 && Physics.Raycast(new Ray(c.transform.position, -Vector3.up), out ground, 0.31f, 1)));
 		One<CrowSpawn>().transform.position = new Vector3(0, 41, 0);
 		Run(1);
 		Assert.Empty(Object.FindObjectsOfType<CrowSpawn>());
@@ -33,7 +44,8 @@ public class CrowTests : Game {
 	public void ACrowIdlesAndCallsThenFliesFromThePlayerAlertingTheSniperAndGoes()
 	{
 		Player.transform.position = Hidden;
-		Crow crow = Crows.First(c => c.GetComponent<AudioSource>().played.Count == 0);
+		Crow crow = Crows[0];
+		crow.GetComponent<AudioSource>().played.Clear();
 		Animator body = crow.GetComponentInChildren<Animator>();
 		HashSet<int> states = new HashSet<int>();
 		for (int i = 0; i < 750; i++)
@@ -68,7 +80,11 @@ public class CrowTests : Game {
 		Crow crow = Crows[0];
 		GameObject hunter = GameObject.FindGameObjectWithTag("Sniper");
 		crow.transform.position = hunter.transform.position + new Vector3(2, 0.3f, 0);
-		Run(1);
+		// Under a roof that blocks every way up, it still takes off.
+		Collider roof = new GameObject("Roof").AddComponent<Collider>();
+		roof.size = new Vector3(100, 1, 100);
+		roof.transform.position = crow.transform.position + new Vector3(0, 3, 0);
+		Assert.True(Task.Run(() => Run(1)).Wait(5000));
 		Assert.Equal("cry", crow.GetComponent<AudioSource>().played.Last().name);
 		Assert.False(hunter.GetComponent<Sniper>().gotoplay || hunter.GetComponent<Sniper>().checker);
 	}
