@@ -26,11 +26,11 @@ public static class Scenes {
 	{
 		GameObject g = new GameObject(name);
 		g.tag = tag;
-		g.transform.position = new Vector3(x, y, z);
 		if (parent != null)
 		{
 			g.transform.parent = parent.transform;
 		}
+		g.transform.localPosition = new Vector3(x, y, z);
 		return g;
 	}
 
@@ -82,8 +82,8 @@ public static class Scenes {
 	// The player starts at the door, at the origin facing +Z, on ground that ends in a 12 m drop at
 	// x = -12. Can points stand at eye height every 2 m to the right, the car's spawns to the left.
 	// The sniper's nests lie 12 m ahead beyond a fence from x = 4 to 30, a door between two of them.
-	// Crows land within 10 m of the origin. Player and camera are on layer 8, the sniper on 9, crows on
-	// 11; ground, walls and what can be used on 0.
+	// Crows land within 30 m of the origin, more than 20 m from the player. Player and camera are on
+	// layer 8, the sniper on 9, crows on 11; ground, walls and what can be used on 0.
 	static void Start()
 	{
 		GameObject can = Block("Gas Can", 0, 0, 0, 0.3f, 0.5f, 0.3f);
@@ -171,7 +171,7 @@ public static class Scenes {
 		CamerSettings quality = cam.AddComponent<CamerSettings>();
 		foreach (string q in new[] { "high", "medium", "low" })
 		{
-			quality.cameras.Add(Make("Camera " + q, 0, 1.3f, 0, cam));
+			quality.cameras.Add(Make("Camera " + q, 0, 0, 0, cam));
 		}
 		return player;
 	}
@@ -223,7 +223,7 @@ public static class Scenes {
 		CrowSpawn flock = Make("Crow spawn", 0, 0, 0).AddComponent<CrowSpawn>();
 		flock.objs = crow;
 		flock.maxcount = 6;
-		flock.maxrange = 10;
+		flock.maxrange = 30;
 		flock.mask = 1;
 	}
 

@@ -55,7 +55,6 @@ public class CrowSpawn : MonoBehaviour {
 			}
 			else 
 			{
-				Instantiate(objs, hit.point+(Vector3.up*0.3f), Quaternion.identity);
 				count -= 1;
 			}
 		}
