@@ -9,6 +9,7 @@ public class PlayerMove : MonoBehaviour {
 	private Vector3 moveDir = new Vector3(0,0,0);
 	private Vector3 distt;
 	private bool airborne;
+	private bool jump;
 	private CharacterController charCont;
 	public AudioClip step;
 	
@@ -20,6 +21,13 @@ public class PlayerMove : MonoBehaviour {
 		charCont.Move (Vector3.zero);
 	}
 	
+	// A press is seen in the frame it happens, and kept for the next fixed step.
+	void Update ()
+	{
+		if (Input.GetButtonDown ("Jump"))
+			jump = true;
+	}
+
 	void FixedUpdate ()
 	{
 
@@ -39,7 +47,7 @@ public class PlayerMove : MonoBehaviour {
 				PitchChange (); //random pitch
 				GetComponent<AudioSource> ().PlayOneShot (step);
 			}
-			if (Input.GetButtonDown ("Jump"))
+			if (jump)
 				fall = 0.13f;
 		} else {
 			airborne = true;
@@ -48,6 +56,7 @@ public class PlayerMove : MonoBehaviour {
 			distt = transform.position;
 			fall -= 0.5f * Time.deltaTime; //add velocity to fall
 		}
+		jump = false;
 
 		// Input is normalized so diagonals are not faster, then scaled by crouch, which doubles as
 		// a speed factor.

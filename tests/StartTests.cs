@@ -65,6 +65,15 @@ public class StartTests : Game {
 		float z = Player.transform.position.z;
 		Run(20, "w", "ctrl");
 		Assert.InRange(Player.transform.position.z - z, 0.75f, 0.85f);
+		// At twice the physics rate, a press in a frame with or without a fixed step jumps.
+		Time.captureFramerate = 100;
+		for (int i = 0; i < 2; i++)
+		{
+			Run(100);
+			Run(1, "space");
+			Run(24);
+			Assert.True(Player.transform.position.y > 0.8f);
+		}
 	}
 
 	[Fact]
