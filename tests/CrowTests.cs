@@ -27,10 +27,7 @@ public class CrowTests : Game {
 			}
 			Run(1);
 			Assert.Equal(left, Crows.Length);
-			for (int i = 0; i < 100 && Crows.Length < 6; i++)
-			{
-				Run(50);
-			}
+			FramesUntil(() => Crows.Length == 6, 100 * 50);
 			Assert.Equal(6, Crows.Length);
 		}
 		RaycastHit ground;

@@ -32,6 +32,18 @@ public abstract class Game {
 		}
 	}
 
+	// Steps until done holds, at most the given frames; the frames stepped.
+	protected static int FramesUntil(System.Func<bool> done, int most)
+	{
+		int frames = 0;
+		while (!done() && frames < most)
+		{
+			Run(1);
+			frames++;
+		}
+		return frames;
+	}
+
 	protected static void Click(string text)
 	{
 		GUI.clicks.Add(text);

@@ -21,17 +21,6 @@ public class SniperTests : Game {
 		return Hunter.transform.position;
 	}
 
-	static int FramesUntil(System.Func<bool> done, int most)
-	{
-		int frames = 0;
-		while (!done() && frames < most)
-		{
-			Run(1);
-			frames++;
-		}
-		return frames;
-	}
-
 	[Fact]
 	public void TheSniperArrivesBetween45And64Seconds()
 	{
