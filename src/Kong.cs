@@ -32,12 +32,12 @@ public class Kong : MonoBehaviour {
 		GAME_AUTH_TOKEN = parsedUserInfo[2];
 	}
 
-	public void UpdateKong(string nmae, int scores)
+	public void UpdateKong(string statName, int scores)
 	{
 		// While no login has arrived the name stays Guest, so nothing is sent.
 		if(USER_NAME != "Guest")
 		{
-			Application.ExternalCall("kongregate.stats.submit", nmae, scores);
+			Application.ExternalCall("kongregate.stats.submit", statName, scores);
 		}
 	}
 }
