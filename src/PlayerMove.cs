@@ -7,7 +7,7 @@ public class PlayerMove : MonoBehaviour {
 	public float crouch = 0.85f;
 	public LayerMask crouchmask = 1;
 	private Vector3 moveDir = new Vector3(0,0,0);
-	private Vector3 distt;
+	private Vector3 stepOrigin;
 	private bool airborne;
 	private bool jump;
 	private CharacterController charCont;
@@ -15,7 +15,7 @@ public class PlayerMove : MonoBehaviour {
 	
 	void Start ()
 	{
-		distt = transform.position;
+		stepOrigin = transform.position;
 
 		charCont = transform.GetComponent<CharacterController> ();
 		charCont.Move (Vector3.zero);
@@ -42,8 +42,8 @@ public class PlayerMove : MonoBehaviour {
 				if (fall < -0.45f)
 					GetComponent<Die>().DiePlayer ();
 				fall = -0.01f;
-			} if (Vector3.Distance (distt, transform.position) > 1f) {
-				distt = transform.position;
+			} if (Vector3.Distance (stepOrigin, transform.position) > 1f) {
+				stepOrigin = transform.position;
 				PitchChange (); //random pitch
 				GetComponent<AudioSource> ().PlayOneShot (step);
 			}
@@ -53,7 +53,7 @@ public class PlayerMove : MonoBehaviour {
 			airborne = true;
 			// The step origin follows the player while airborne, so landing does not count the
 			// jump distance.
-			distt = transform.position;
+			stepOrigin = transform.position;
 			fall -= 0.5f * Time.deltaTime; //add velocity to fall
 		}
 		jump = false;
