@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class GasSpawn : MonoBehaviour {
 
 	public GameObject can;
-	private int i = 8;
+	private int cansLeft = 8;
 	public List<GameObject> locations = new List<GameObject>();
 
 	// Use this for initialization
@@ -37,10 +37,10 @@ public class GasSpawn : MonoBehaviour {
 		{
 			Instantiate(can, locations[r].transform.position, locations[r].transform.rotation);
 			// Needs at least 8 tagged points, or the loop keeps rolling and never finishes.
-			i -= 1;
+			cansLeft -= 1;
 			Destroy(locations[r].gameObject);
 		}
-		if(i>0)
+		if(cansLeft>0)
 		{
 			StartCoroutine(CanCrap());
 		}
