@@ -42,8 +42,8 @@ public class CrowSpawn : MonoBehaviour {
 		}
 		while (count>0)
 		{
-			Vector3 temp = new Vector3(RandomNum(), 50, RandomNum());
-			Ray ray = new Ray(temp, -Vector3.up);
+			Vector3 origin = new Vector3(RandomNum(), 50, RandomNum());
+			Ray ray = new Ray(origin, -Vector3.up);
 			RaycastHit hit = new RaycastHit();
 			// The ray is cast from height 50 down 55 units; on a miss, hit.point is the zero
 			// vector, so the crow appears near the origin.
