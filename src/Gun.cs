@@ -66,7 +66,7 @@ public class Gun : MonoBehaviour {
 		fl.transform.localEulerAngles = new Vector3(0,0,Random.Range(0,180));
 		Instantiate(smoke, barrel.transform.position, transform.rotation);
 		// Random offset up to inac on each axis spreads the aim.
-		Vector3 vec = new Vector3(Random.Range(-(inac), (inac)), Random.Range(-(inac), (inac)), Random.Range(-(inac), (inac)));
+		Vector3 vec = new Vector3(Random.Range(-inac, inac), Random.Range(-inac, inac), Random.Range(-inac, inac));
 		// The ray starts 0.3 up from the root and aims at the player camera plus the spread.
 		Ray ray = new Ray( transform.root.transform.position+transform.up*0.3f, (player.transform.position-(transform.root.transform.position+transform.up*0.3f))+transform.TransformDirection(vec));
 		RaycastHit hit = new RaycastHit();
@@ -113,10 +113,10 @@ public class Gun : MonoBehaviour {
 		if(!ready)
 		{
 			ready = true;
-			float dist = Vector3.Distance(transform.position, player.transform.position);
+			float distance = Vector3.Distance(transform.position, player.transform.position);
 			// Closer targets are shot sooner. For example, with rof 2 at 80 units the timer starts
 			// at 0, and at 20 units it starts at 1.
-			timer = rof - Mathf.Sqrt(dist/20);
+			timer = rof - Mathf.Sqrt(distance/20);
 		}
 	}
 
